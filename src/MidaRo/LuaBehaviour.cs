@@ -113,6 +113,7 @@ namespace MidaRo
         public void AddSlider(GameObject go, LuaFunction luafunc)
         {
             if (go == null || luafunc == null) return;
+            Sliders.Add(go.name, luafunc);
             go.GetComponent<Slider>().onValueChanged.AddListener(
                 delegate (float b)
                 {
@@ -124,6 +125,7 @@ namespace MidaRo
         public void AddLongPress(GameObject go, LuaFunction luafunc)
         {
             if (go == null || luafunc == null) return;
+            longPress.Add(go.name, luafunc);
 
             ButtonLongPress btnLongPress = go.GetComponent<ButtonLongPress>();
             btnLongPress.onLongPress.AddListener(
