@@ -40,7 +40,7 @@ namespace MidaRo
                 }
                 catch (Exception e)
                 {
-                    AppFacade.Instance.SendMessageCommand("UpdateTips", "更新失败，请检查网络后重试！" + e.Message);
+                    AppFacade.Instance.SendMessageCommand("UpdateTips", "更新失败：" + e.Message);
                     yield break;
                 }
                 yield return steps.Current;
