@@ -107,8 +107,9 @@ namespace MidaRo
                 Directory.CreateDirectory(Path.GetDirectoryName(dataPath + file));
                 File.WriteAllBytes(dataPath + file, data);
                 double seconds = Math.Max((DateTime.Now - begin).TotalSeconds, 0.001);
-                facade.SendMessageCommand("UpdateMessageFileSize", (data.Length / 1024f).ToString("F1"));
-                facade.SendMessageCommand("UpdateProgress", (data.Length / 1024f / seconds).ToString("F1") + "KB/s");
+                float kb = data.Length / 1024f;
+                facade.SendMessageCommand("UpdateMessageFileSize", kb.ToString("F1"));
+                facade.SendMessageCommand("UpdateProgress", (kb / seconds).ToString("F1") + "KB/s");
                 facade.SendMessageCommand("UpdateMessage", file);
                 yield return null;
             }
