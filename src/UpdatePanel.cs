@@ -125,7 +125,7 @@ public class UpdatePanel : LuaBehaviour {
                         barheadStatus = true;
                         BarHead.SetActive(barheadStatus);
                     }
-                    if (barheadStatus && barwidth > 1380) {
+                    if (barheadStatus && barwidth >= 1320) {
                         barheadStatus = false;
                         BarHead.SetActive(barheadStatus);
                     }
@@ -193,5 +193,6 @@ public class UpdatePanel : LuaBehaviour {
 
     void OnDestroy() {
         RemoveMessage(this, MessageList);
+        base.OnDestroy();
     }
 }

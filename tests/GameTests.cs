@@ -90,7 +90,7 @@ public class GameTests : IDisposable
             File.ReadAllText(AppConst.LoadAssetBundlePath + "notice.txt"));
         Assert.Equal(1320, panel.Bar.sizeDelta.x);
         Assert.Equal(Succeed, panel.LoadText.text);
-        Assert.True(panel.BarHead.activeSelf);
+        Assert.False(panel.BarHead.activeSelf);
         Assert.False(panel.tipMessageBox.activeSelf);
         Assert.Contains("Lua 已启动", log.ToString());
     }
@@ -166,18 +166,27 @@ public class GameTests : IDisposable
         Application.RunFrame();
         Assert.Contains("AudioSource plays keytone_mp3\nOnUi\tButton (UnityEngine.GameObject)\nOnUi\tQuiet (UnityEngine.GameObject)\n"
             + "OnUi\tToggle (UnityEngine.GameObject)\tTrue\nOnUi\tSlider (UnityEngine.GameObject)\t0.5\nOnUi\t0.0333", log.ToString());
+
+        // Cloned list items share a name, and each keeps its own function.
+        GameObject item = new GameObject("Item"), clone = new GameObject("Item");
+        item.AddComponent<Button>();
+        clone.AddComponent<Button>();
+        ui.AddClick(item, OnUi(), false);
+        ui.AddClick(clone, OnUi(), false);
+        ui.RemoveClick(item);
+        clone.GetComponent<Button>().onClick.Invoke();
+        Assert.EndsWith("OnUi\tItem (UnityEngine.GameObject)\n", log.ToString());
     }
 
     static Action[] BindSliderAndLongPress(LuaBehaviour ui, string name)
     {
         GameObject slider = new GameObject(name + "Slider"), press = new GameObject(name + "Press");
+        LuaFunction onSlider = OnUi(), onPress = OnUi();
         slider.AddComponent<Slider>();
         press.AddComponent<ButtonLongPress>();
-        ui.AddSlider(slider, OnUi());
-        ui.AddLongPress(press, OnUi());
-        return new Action[] {
-            () => slider.GetComponent<Slider>().onValueChanged.Invoke(1),
-            () => press.GetComponent<ButtonLongPress>().onLongPress.Invoke() };
+        ui.AddSlider(slider, onSlider);
+        ui.AddLongPress(press, onPress);
+        return new Action[] { () => onSlider.Call(1), () => onPress.Call() };
     }
 
     [Fact]

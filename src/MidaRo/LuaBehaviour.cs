@@ -8,11 +8,11 @@ namespace MidaRo
     public class LuaBehaviour : View
     {
         private SoundManager smanager;
-        private Dictionary<string, LuaFunction> buttons = new Dictionary<string, LuaFunction>();
-        private Dictionary<string, LuaFunction> Toggles = new Dictionary<string, LuaFunction>();
-        private Dictionary<string, LuaFunction> Sliders = new Dictionary<string, LuaFunction>();
+        private Dictionary<GameObject, LuaFunction> buttons = new Dictionary<GameObject, LuaFunction>();
+        private Dictionary<GameObject, LuaFunction> Toggles = new Dictionary<GameObject, LuaFunction>();
+        private Dictionary<GameObject, LuaFunction> Sliders = new Dictionary<GameObject, LuaFunction>();
         private string data;
-        private Dictionary<string, LuaFunction> longPress = new Dictionary<string, LuaFunction>();
+        private Dictionary<GameObject, LuaFunction> longPress = new Dictionary<GameObject, LuaFunction>();
 
         private LuaFunction updateFunc = null;
 
@@ -67,7 +67,7 @@ namespace MidaRo
         public void AddClick(GameObject go, LuaFunction luafunc)
         {
             if (go == null || luafunc == null) return;
-            buttons.Add(go.name, luafunc);
+            buttons.Add(go, luafunc);
             go.GetComponent<Button>().onClick.AddListener(
                 delegate ()
                 {
@@ -89,7 +89,7 @@ namespace MidaRo
                 return;
             }
 
-            buttons.Add(go.name, luafunc);
+            buttons.Add(go, luafunc);
             go.GetComponent<Button>().onClick.AddListener(
                 delegate ()
                 {
@@ -101,7 +101,7 @@ namespace MidaRo
         public void AddToggle(GameObject go, LuaFunction luafunc)
         {
             if (go == null || luafunc == null) return;
-            Toggles.Add(go.name, luafunc);
+            Toggles.Add(go, luafunc);
             go.GetComponent<Toggle>().onValueChanged.AddListener(
                 delegate (bool b)
                 {
@@ -113,7 +113,7 @@ namespace MidaRo
         public void AddSlider(GameObject go, LuaFunction luafunc)
         {
             if (go == null || luafunc == null) return;
-            Sliders.Add(go.name, luafunc);
+            Sliders.Add(go, luafunc);
             go.GetComponent<Slider>().onValueChanged.AddListener(
                 delegate (float b)
                 {
@@ -125,7 +125,7 @@ namespace MidaRo
         public void AddLongPress(GameObject go, LuaFunction luafunc)
         {
             if (go == null || luafunc == null) return;
-            longPress.Add(go.name, luafunc);
+            longPress.Add(go, luafunc);
 
             ButtonLongPress btnLongPress = go.GetComponent<ButtonLongPress>();
             btnLongPress.onLongPress.AddListener(
@@ -139,11 +139,12 @@ namespace MidaRo
         {
             if (go == null) return;
             LuaFunction lf = null;
-            if (longPress.TryGetValue(go.name, out lf))
+            if (longPress.TryGetValue(go, out lf))
             {
                 lf.Dispose();
                 lf = null;
-                longPress.Remove(go.name);
+                longPress.Remove(go);
+                go.GetComponent<ButtonLongPress>().onLongPress.RemoveAllListeners();
             }
         }
 
@@ -151,11 +152,12 @@ namespace MidaRo
         {
             if (go == null) return;
             LuaFunction lf = null;
-            if (Toggles.TryGetValue(go.name, out lf))
+            if (Toggles.TryGetValue(go, out lf))
             {
                 lf.Dispose();
                 lf = null;
-                Toggles.Remove(go.name);
+                Toggles.Remove(go);
+                go.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
             }
         }
 
@@ -164,11 +166,12 @@ namespace MidaRo
         {
             if (go == null) return;
             LuaFunction lf = null;
-            if (Sliders.TryGetValue(go.name, out lf))
+            if (Sliders.TryGetValue(go, out lf))
             {
                 lf.Dispose();
                 lf = null;
-                Sliders.Remove(go.name);
+                Sliders.Remove(go);
+                go.GetComponent<Slider>().onValueChanged.RemoveAllListeners();
             }
         }
 
@@ -176,17 +179,18 @@ namespace MidaRo
         {
             if (go == null) return;
             LuaFunction luafunc = null;
-            if (buttons.TryGetValue(go.name, out luafunc))
+            if (buttons.TryGetValue(go, out luafunc))
             {
                 luafunc.Dispose();
                 luafunc = null;
-                buttons.Remove(go.name);
+                buttons.Remove(go);
+                go.GetComponent<Button>().onClick.RemoveAllListeners();
             }
         }
 
         public void ClearClick()
         {
-            foreach (KeyValuePair<string, LuaFunction> kv in buttons)
+            foreach (KeyValuePair<GameObject, LuaFunction> kv in buttons)
             {
                 if (kv.Value != null)
                     kv.Value.Dispose();
@@ -196,7 +200,7 @@ namespace MidaRo
 
         public void ClearToggle()
         {
-            foreach (KeyValuePair<string, LuaFunction> kv in Toggles)
+            foreach (KeyValuePair<GameObject, LuaFunction> kv in Toggles)
             {
                 kv.Value.Dispose();
             }
@@ -216,7 +220,7 @@ namespace MidaRo
 
         public void ClearSlider()
         {
-            foreach (KeyValuePair<string, LuaFunction> kv in Sliders)
+            foreach (KeyValuePair<GameObject, LuaFunction> kv in Sliders)
             {
                 kv.Value.Dispose();
             }

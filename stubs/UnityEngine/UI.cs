@@ -13,6 +13,11 @@ namespace UnityEngine.Events
             calls += call;
         }
 
+        public void RemoveAllListeners()
+        {
+            calls = null;
+        }
+
         public void Invoke()
         {
             if (calls != null) calls();
@@ -26,6 +31,11 @@ namespace UnityEngine.Events
         public void AddListener(Action<T0> call)
         {
             calls += call;
+        }
+
+        public void RemoveAllListeners()
+        {
+            calls = null;
         }
 
         public void Invoke(T0 arg0)
