@@ -108,7 +108,7 @@ public class UpdatePanel : LuaBehaviour {
                     m_CurCount++;
                     // Float division so 3 of 12 files gives 0.25, not 0. Before any count message
                     // the total is zero, so this gives infinity and the clamp below fills the bar.
-                    float per = (float)m_CurCount / (float)m_TotalCount;
+                    float per = (float)m_CurCount / m_TotalCount;
                     if (per > 1) { per = 1; }
                     // A full bar is a fixed 1320 wide, so 0.25 gives 330, whatever width Awake
                     // read.
@@ -152,8 +152,7 @@ public class UpdatePanel : LuaBehaviour {
 
     string getRandomLoadText() {
         System.Random ra = new System.Random();
-        int ranValue = ra.Next(loadTextLen);        
-        return (loadTextlist[ranValue]);
+        return loadTextlist[ra.Next(loadTextLen)];
     }
     
     void tipMessageBoxActivite(bool showOrHide, string tips="") {
